@@ -143,7 +143,7 @@ public class PlayerInfo {
 	/// </summary>
 	public PlayerInfo (SaveFile iSaveFile) {
 		// COUNTERS
-		inGameFreeRewardIgnoreCount = iSaveFile.inGameFreeRewardIgnoreCount;
+		inGameFreeRewardShowCount = iSaveFile.inGameFreeRewardShowCount;
 		inGameFreeRewardIgnoreCount = iSaveFile.inGameFreeRewardIgnoreCount;
 		battleRunAdCount = iSaveFile.battleRunAdCount;
 		// IDENTITY
@@ -221,6 +221,7 @@ public class PlayerInfo {
 		totalAssembleWeaponCount = iSaveFile.totalAssembleWeaponCount;
 		coinWeaponsBought = iSaveFile.coinWeaponsBought;
 		uniqueWeaponsBought = iSaveFile.uniqueWeaponsBought;
+		coinWeaponsUpgraded = iSaveFile.coinWeaponsUpgraded;
 		uniqueWeaponsUpgraded = iSaveFile.uniqueWeaponsUpgraded;
 		weaponsSpedUp = iSaveFile.weaponsSpedUp;
 		coinsSpentCoinWeaponUpgrade = iSaveFile.coinsSpentCoinWeaponUpgrade;

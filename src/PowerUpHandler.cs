@@ -20,7 +20,14 @@ public class PowerUpHandler : MonoBehaviour {
 	
 	//Start Initialization
 	public void PopulatePowerUpList(){
-	
+		// One item per power-up under the grid, named after the first of its title texts
+		for (int i = 0; i < GHConst.POWER_UP_ID_COUNT; i++) {
+			PowerUpInfo tPowerUpInfo = GameModel.instance.GetPowerUpInfo((PowerUpID) i);
+			GameObject tItemGO = (GameObject) Object.Instantiate(powerUpItemPrefab);
+			tItemGO.name = tPowerUpInfo.title[0];
+			tItemGO.transform.parent = powerUpGridGO.transform;
+			allPowerUpGO[i] = tItemGO;
+		}
 	}
 
 	// Delegate for the Close Button from BattlePopupPanel
