@@ -30,10 +30,10 @@ public class GameModel : MonoBehaviour {
 
 		// Unlock level and, for a level objective, the level to reach
 		allObjectiveInfo = new Dictionary<ObjectiveID, ObjectiveInfo>();
-		allObjectiveInfo[ObjectiveID.Objective12] = new ObjectiveInfo(5, 12);
+		allObjectiveInfo[ObjectiveID.Objective12] = new ObjectiveInfo(5, 11);
 		allObjectiveInfo[ObjectiveID.Objective29] = new ObjectiveInfo(1, 0);
-		allObjectiveInfo[ObjectiveID.Objective39] = new ObjectiveInfo(3, 0);
-		allObjectiveInfo[ObjectiveID.Objective41] = new ObjectiveInfo(6, 0);
+		allObjectiveInfo[ObjectiveID.Objective39] = new ObjectiveInfo(5, 0);
+		allObjectiveInfo[ObjectiveID.Objective41] = new ObjectiveInfo(11, 0);
 
 		allWeaponInfo = new Dictionary<WeaponID, WeaponInfo>();
 		allWeaponInfo[WeaponID.Sword] = new WeaponInfo(false);
