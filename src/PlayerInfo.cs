@@ -669,8 +669,9 @@ public class PlayerInfo {
 	// Convert its current multiplier double value to a percentage above 100 as Int
 	// i.e. if multipler = 1.014 => GetMultiplierAsInt() = 1; if multipler = 0.9996 => GetMultiplierAsInt() = 0;
 	public int GetMultiplierAsInt () {
-		// The int cast truncates toward zero.
-		return (int) (multiplier * 100 - 100);
+		// The int cast truncates toward zero, once the rounding drops the floating-point error of
+		// the 1% steps (1.13 * 100 - 100 is 12.99...).
+		return (int) System.Math.Round(multiplier * 100 - 100, 6);
 	}
 
 	public void InitCustomBoss () {

@@ -156,6 +156,7 @@ public class PlayerProgressTests : SceneTest {
 		Assert.Equal(40, tPlayer.coinsSpentUniqueWeaponUpgrade);
 		Assert.Equal(1.02, tPlayer.multiplier, 6);
 		Assert.Equal(2, tMultiplierAsInt);
+		Assert.Equal(13, StartScene("<level>23</level>").GetMultiplierAsInt());
 	}
 
 	[Fact]
