@@ -115,8 +115,8 @@ public class PlaySceneController : MonoBehaviour {
 			// mouse slot. With maxFingers = 6, fingerIds 0 and 6 share one slot.
 			fingerId = fingerId % maxFingers;
 
-			// Cast the position from Vector2 to Vector3 value
-			Vector3 newPosition = (Vector3) t.position;
+			// Convert the position from Vector2 to Vector3 value
+			Vector3 newPosition = t.position;
 
 			// TouchPhase.Began
 			// When a touch has first been detected
