@@ -649,14 +649,14 @@ public class PlayerInfo {
 	// Recalculate the current multiplier and set to multiplier for future uses
 	private void RecalculateMultipier () {
 		// Each player by default will have 100% (1.0) multiplier
-		double tempMultiplier = 1.0f;
+		double tempMultiplier = 1.0;
 		
 		// Increment tempMultiplier 1% for each level above 10
 		if (level > 10)
-			tempMultiplier += ((double) (level - 10)) * 0.01;
+			tempMultiplier += (level - 10) * 0.01;
 		
 		// Increment tempMultiplier 1% for each weapon upgraded
-		tempMultiplier += ((double) totalWeaponsUpgraded) * 0.01;
+		tempMultiplier += totalWeaponsUpgraded * 0.01;
 		
 		// Set it to the Get only property
 		multiplier = tempMultiplier;
